@@ -41,12 +41,7 @@ namespace UnityEngine
 
 		public static void Frame()
 		{
-			foreach (MonoBehaviour behaviour in Behaviours())
-			{
-				if (behaviour.started) continue;
-				behaviour.started = true;
-				Send(behaviour, "Start");
-			}
+			StartNew();
 			fixedClock += FrameTime * Time.timeScale;
 			for (; Time.timeScale > 0 && fixedClock >= FixedStep - 1e-5f; fixedClock -= FixedStep)
 			{
@@ -78,6 +73,17 @@ namespace UnityEngine
 			if (pendingLevel >= 0) Load();
 		}
 
+		/// <summary>Start runs once, before the script's first update or contact.</summary>
+		static void StartNew()
+		{
+			foreach (MonoBehaviour behaviour in Behaviours())
+			{
+				if (behaviour.started) continue;
+				behaviour.started = true;
+				Send(behaviour, "Start");
+			}
+		}
+
 		static MonoBehaviour[] Behaviours() => objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToArray();
 
 		static void Load()
@@ -95,6 +101,7 @@ namespace UnityEngine
 		/// <summary>Calls the message on every script of the object, as Unity's physics and host do.</summary>
 		public static void Send(GameObject target, string message, params object[] args)
 		{
+			StartNew();
 			foreach (MonoBehaviour behaviour in target.components.OfType<MonoBehaviour>().ToArray()) Send(behaviour, message, args);
 		}
 
