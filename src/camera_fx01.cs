@@ -21,9 +21,12 @@ public class camera_fx01 : MonoBehaviour
 		Destroy(fadeInBlack);
 	}
 	
-	public virtual void FadeOutWhite()
+	public virtual System.Collections.IEnumerator FadeOutWhite()
 	{
 		fadeOutWhite.animation.Play();
+		// The score screen opens once the fade has finished.
+		yield return new WaitForSeconds(fadeOutWhite.animation.clip.length);
+		Application.LoadLevel("score01");
 	}
 	
 	public virtual void Main()

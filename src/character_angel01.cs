@@ -334,6 +334,7 @@ public class character_angel01 : MonoBehaviour
 			(playerCamera.GetComponent(typeof(camera_player01)) as camera_player01).EndLevelSFX();
 			(guiCamera.GetComponent(typeof(gui_gamemenu01)) as gui_gamemenu01).FinalScore();
 			gui_gamemenu01.gameMenuState = false;
+			StartCoroutine((playerCamera.GetComponent(typeof(camera_fx01)) as camera_fx01).FadeOutWhite());
 			// The floor is retagged and moved to layer 12 so a second trigger contact cannot end
 			// the level again or replay the end sound.
 			floorTrigger.gameObject.tag = "nullObstacle";

@@ -212,18 +212,21 @@ public class gui_frontend01 : MonoBehaviour
 							PlaySFX();
 							// The scene names must match the build settings; a wrong name fails
 							// only when the button is tapped.
+							PlayerPrefs.SetInt("Last Level Played", 0);
 							Application.LoadLevel("constructionzone01");
 						}
 						//play - level 02
 						if(upObject == playLevel02){
 							sfxToPlay = menuSelectAudio;
 							PlaySFX();
+							PlayerPrefs.SetInt("Last Level Played", 1);
 							Application.LoadLevel("skyrise01");
 						}
 						//play - level 03
 						if(upObject == playLevel03){
 							sfxToPlay = menuSelectAudio;
 							PlaySFX();
+							PlayerPrefs.SetInt("Last Level Played", 2);
 							Application.LoadLevel("cave01");
 						}
 						//guide - back

@@ -37,6 +37,8 @@ public class gui_gamemenu01 : MonoBehaviour
 		scoreSwitch = true;
 		pointsTextValue = 0;
 		scoreTextValue = 0;
+		// The level chosen in the front end picks the keys FinalScore stores under.
+		lastLevel = PlayerPrefs.GetInt("Last Level Played");
 		GameMenuSetUp();
 	}
 	
