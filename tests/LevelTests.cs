@@ -96,23 +96,22 @@ public class LevelTests : Game
 	public void SpeedBandsAndMaterials()
 	{
 		Level(1);
-		Do("hit staticObstacle 7.5");
-		Assert.Equal(0, gui_gamemenu01.scoreTextValue);
-		Do("hit staticObstacle 16");
-		Assert.Equal(0, gui_gamemenu01.scoreTextValue);
-		Do("hit rockObstacle 10");
-		Assert.Equal(50, gui_gamemenu01.scoreTextValue);
+		Scores("hit staticObstacle 7.5", 0);
+		Scores("hit staticObstacle 16", 0);
+		Scores("hit rockObstacle 10", 50);
 		Assert.True(Printed("audio playerCamera: one-shot rockImpact01"));
-		Do("hit metalObstacle 13");
-		Assert.Equal(350, gui_gamemenu01.scoreTextValue);
-		Do("hit dynamicObstacle 16");
-		Assert.Equal(1250, gui_gamemenu01.scoreTextValue);
+		Scores("hit metalObstacle 13", 350);
+		Scores("hit dynamicObstacle 16", 1250);
 		Assert.True(Printed("audio playerCamera: one-shot heavyImpact01"));
-		Do("hit wiresObstacle 10");
-		Assert.Equal(1350, gui_gamemenu01.scoreTextValue);
+		Scores("hit wiresObstacle 10", 1350);
 		Assert.True(Printed("audio playerCamera: one-shot wiresImpact01"));
-		Do("hit woodObstacle 12.5");
-		Assert.Equal(1350, gui_gamemenu01.scoreTextValue);
+		Scores("hit woodObstacle 12.5", 1350);
+	}
+
+	static void Scores(string hit, int total)
+	{
+		Do(hit);
+		Assert.Equal(total, gui_gamemenu01.scoreTextValue);
 	}
 
 	[Fact]

@@ -75,8 +75,6 @@ namespace UnityEngine
 	{
 		public GameObject gameObject;
 
-		public Component GetComponent(Type type) => gameObject.GetComponent(type);
-
 		public Transform transform => gameObject.transform;
 		public Animation animation => gameObject.animation;
 		public AudioSource audio => gameObject.audio;
