@@ -200,7 +200,9 @@ namespace UnityEngine
 		public static string path = Environment.GetEnvironmentVariable("PLAYERPREFS") ?? "playerprefs.txt";
 		static Dictionary<string, int> values;
 
-		public static IReadOnlyDictionary<string, int> All => values ??= File.Exists(path)
+		public static IReadOnlyDictionary<string, int> All => Values;
+
+		static Dictionary<string, int> Values => values ??= File.Exists(path)
 			? File.ReadAllLines(path).Select(line => line.Split('\t')).ToDictionary(p => p[0], p => int.Parse(p[1]))
 			: new Dictionary<string, int>();
 
@@ -208,7 +210,7 @@ namespace UnityEngine
 
 		public static void SetInt(string key, int value)
 		{
-			values = new Dictionary<string, int>(All) { [key] = value };
+			Values[key] = value;
 			File.WriteAllLines(path, values.Select(p => p.Key + "\t" + p.Value));
 			Engine.Log($"saved {key} = {value}");
 		}
