@@ -112,11 +112,11 @@ public class gui_gamemenu01 : MonoBehaviour
 			GameObject pTextPlane = pointsText;
 			Quaternion pTextPlaneRot = Quaternion.identity;
 			// Each popup gets a random tilt of up to 30 degrees on each axis.
-			pTextPlaneRot.eulerAngles = new Vector3(Random.Range(-30, 30), Random.Range(-30, 30), Random.Range(-30, 30));
+			pTextPlaneRot.eulerAngles = new Vector3(Random.Range(-30F, 30F), Random.Range(-30F, 30F), Random.Range(-30F, 30F));
 			((TextMesh) pTextPlane.GetComponent(typeof(TextMesh))).text = pointsTextValue.ToString();
 			// The copy is placed 2 to 8 units ahead of the menu camera with some random spread
 			// sideways and up, then destroyed after 1.25 seconds.
-			pTextPlane = (GameObject) Instantiate(pTextPlane, gameMenuCamera.transform.position + new Vector3(Random.Range(-1.66F, 1.66F), Random.Range(-1, 1), Random.Range(2, 8)), pTextPlaneRot);
+			pTextPlane = (GameObject) Instantiate(pTextPlane, gameMenuCamera.transform.position + new Vector3(Random.Range(-1.66F, 1.66F), Random.Range(-1F, 1F), Random.Range(2F, 8F)), pTextPlaneRot);
 			Destroy(pTextPlane, 1.25F);
 		}
 	}
