@@ -42,15 +42,14 @@ public class camera_player01 : MonoBehaviour
 			// slightly down on the falling character.
 			float playerHeight = player.position.y + height;
 			float yPos = this.transform.position.y;
-			// Lerp factor is heavyDamping times the step time. With a step of 0.02 seconds and
+			// Lerp factor is heightDamping times the step time. With a step of 0.02 seconds and
 			// damping 4 the camera closes 8% of the height gap per step, so it trails a fast fall.
 			yPos = Mathf.Lerp(yPos, playerHeight, heightDamping * Time.deltaTime);
 			// Snaps x and z to the player at once; only y is smoothed, by the value kept from
 			// before this assignment.
 			this.transform.position = player.position;
-			float height2 = yPos;
 			Vector3 tempVect = this.transform.position;
-			tempVect.y = height2;
+			tempVect.y = yPos;
 			this.transform.position = tempVect;
 			this.transform.LookAt(player);
 		}
@@ -77,31 +76,31 @@ public class camera_player01 : MonoBehaviour
 	{
 		// Random.Range with integer bounds excludes the upper bound, so every index is valid; an
 		// empty array makes this indexing throw.
-		sfxToPlay = bodyImpact[Random.Range(0, (bodyImpact).Length)];
+		sfxToPlay = bodyImpact[Random.Range(0, bodyImpact.Length)];
 		this.audio.PlayOneShot(sfxToPlay);
 	}
 	
 	public virtual void HeavyImpactSFX()
 	{
-		sfxToPlay = heavyImpact[Random.Range(0, (heavyImpact).Length)];
+		sfxToPlay = heavyImpact[Random.Range(0, heavyImpact.Length)];
 		this.audio.PlayOneShot(sfxToPlay);
 	}
 	
 	public virtual void RockImpactSFX()
 	{
-		sfxToPlay = rockImpact[Random.Range(0, (rockImpact).Length)];
+		sfxToPlay = rockImpact[Random.Range(0, rockImpact.Length)];
 		this.audio.PlayOneShot(sfxToPlay);
 	}
 	
 	public virtual void GlassImpactSFX()
 	{
-		sfxToPlay = glassImpact[Random.Range(0, (glassImpact).Length)];
+		sfxToPlay = glassImpact[Random.Range(0, glassImpact.Length)];
 		this.audio.PlayOneShot(sfxToPlay);
 	}
 	
 	public virtual void WiresImpactSFX()
 	{
-		sfxToPlay = wiresImpact[Random.Range(0, (wiresImpact).Length)];
+		sfxToPlay = wiresImpact[Random.Range(0, wiresImpact.Length)];
 		this.audio.PlayOneShot(sfxToPlay);
 	}
 	

@@ -43,8 +43,7 @@ public class movement_player01 : MonoBehaviour
 	}
  
 	public virtual Vector3 FixAcceleration ( Vector3 accelerator  ){ 
-		Vector3 newAcceleration = calibrationMatrix.MultiplyVector(accelerator);
-		return newAcceleration;
+		return calibrationMatrix.MultiplyVector(accelerator);
 	}
 	
 	public virtual void  CalibrateTouch (){
