@@ -153,9 +153,8 @@ public class gui_gamemenu01 : MonoBehaviour
 		// so it cannot block button taps.
 		Destroy(gameMenuSetupPlane);
 		gameMenuState = true;
-		// -1 is Unity's never-sleep setting, keeping the screen awake while tilt controls are
-		// used.
-		Screen.sleepTimeout = -1;
+		// Keeps the screen awake while tilt controls are used.
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 	}
 	//store final score
 	public virtual void  FinalScore (){

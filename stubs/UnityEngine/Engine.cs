@@ -170,6 +170,11 @@ namespace UnityEngine
 		public static int width = 800, height = 480, sleepTimeout;
 	}
 
+	public static class SleepTimeout
+	{
+		public const int NeverSleep = -1;
+	}
+
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
 	public enum KeyCode { None, Escape, Menu }
